@@ -183,6 +183,8 @@ public class CarControlIA : MonoBehaviour
 	CheckInput kersButtonScriptObject2;
 
 	public static bool fuerasfalto;
+	// Held on the grid until the race control's lights go green.
+	public static bool salida;
 
     void Awake ()
     {
@@ -478,7 +480,10 @@ public class CarControlIA : MonoBehaviour
 
     void FixedUpdate ()
     {
-        CheckInput();
+        if (salida)
+        {
+            CheckInput();
+        }
 
 
         ApplyDownForce();

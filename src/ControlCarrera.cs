@@ -255,7 +255,7 @@ public class ControlCarrera : MonoBehaviour
         // Both car controllers hold their cars on the grid until Cuentaatras sets salida back to
         // true.
         ControlCocheIA2.salida = false;
-        CarControl.salida = false;
+        CarControlIA.salida = false;
         timerAtras = 4;
         centesimas2 = 0;
         tempo2 = 0;
@@ -375,7 +375,7 @@ public class ControlCarrera : MonoBehaviour
         if (timerAtras <= 0)
         {   //los coches al poner esta variables salida a true empezaran a recorrer los waypoint
             ControlCocheIA2.salida = true;
-            CarControl.salida = true;
+            CarControlIA.salida = true;
             // Runs on every tick once timerAtras is at or below zero, not just once.
             scriptMePausa.NoHaitiempoInterne();
         }
