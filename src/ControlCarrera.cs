@@ -150,9 +150,8 @@ public class ControlCarrera : MonoBehaviour
         {   //hasta llenar todas las parrillas con el numero de participantes , 
             if (i != posicionjugador)   //se instancia el coche de la IA y se le asigna todos los datos como el objeto su nombre su posicion.....
             {
-                // Incremented before the switch, so rival models run from case 1 up to case 5 and
-                // then wrap; case 0 is only reached if the counter is reset to 0 and incremented
-                // again, which never happens here, so "IArojoNovo" is never spawned by this loop.
+                // Incremented before the switch, so rival models run from case 1 up to case 5, then
+                // case 0, and round again through all six.
                 cocheOPPselec++;
                 switch (cocheOPPselec)
                 {
@@ -173,7 +172,7 @@ public class ControlCarrera : MonoBehaviour
                         break;
                     case 5:
                         cocheactual[i].cocheobjecto = Instantiate(Resources.Load("IArojoHalo", typeof(GameObject))) as GameObject;
-                        cocheOPPselec = 0;
+                        cocheOPPselec = -1;
                         break;
                     default:
                         break;
@@ -413,7 +412,7 @@ public class ControlCarrera : MonoBehaviour
         if(other.tag == "colliderplayer")//es el collider del coche del jugador
         {
             // vueltavalida blocks repeat triggers while the car is still inside the finish line
-            // collider; it is reset elsewhere.
+            // collider; Quitartiempo resets it after its wait.
             if(vueltavalida==false)//vueltavalida para que no de varias vueltas de golpe 
             {
                 // The first crossing only starts the clocks, so no lap time is recorded for it.
@@ -736,6 +735,7 @@ public class ControlCarrera : MonoBehaviour
     {
         yield return new WaitForSeconds(3);
         difernvuelta.text = string.Empty;
+        vueltavalida = false;
     }
     /// <summary>
     /// Only in championship mode (mododexojo 0); positions are 0-based, so first place earns 26

@@ -280,7 +280,7 @@ public class MenuPrincipal : MonoBehaviour {
 			cocheGris.SetActive (false);
 			cocheRojoHalo.SetActive (false);
 
-			cocheRojoIma.SetActive (true);
+			cocheRojoIma.SetActive (false);
 			cocheAzulIma.SetActive (true);
 			cocheNegroIma.SetActive (false);
 			cocheRojo2Ima.SetActive (false);

@@ -60,17 +60,16 @@ public class Opciones : MonoBehaviour {
 		slider1.value=sensibifloat1;
 		slider2.value=sensibifloat2;
 
-		// A ControlMod of 0 ticks casilla2, but Botones stores 0 when casilla1 is ticked, so the
-		// two mappings do not match.
+		// A ControlMod of 0 ticks casilla1, as Botones stores it.
 		if(modocontroles==0)
-		{
-			casilla1.isOn=false;
-			casilla2.isOn=true;
-		}
-		else
 		{
 			casilla1.isOn=true;
 			casilla2.isOn=false;
+		}
+		else
+		{
+			casilla1.isOn=false;
+			casilla2.isOn=true;
 		}
 
 
@@ -193,14 +192,14 @@ public class Opciones : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rival count and laps are saved only here, not when they change. The slider values are never
-	/// copied into sensibifloat1/2, so this saves the values read in Start.
+	/// Rival count and laps are saved only here, not when they change; the sensitivities are the
+	/// sliders' values.
 	/// </summary>
 	public void GuardarAlgunasCosas()
 	{
 		PlayerPrefs.SetInt("Primerapartida",1);
-		PlayerPrefs.SetFloat("Sensibilidad1",sensibifloat1);
-		PlayerPrefs.SetFloat("Sensibilidad2",sensibifloat2);
+		PlayerPrefs.SetFloat("Sensibilidad1",slider1.value);
+		PlayerPrefs.SetFloat("Sensibilidad2",slider2.value);
 		PlayerPrefs.SetInt("Oponentes",oponentes);
 		PlayerPrefs.SetInt("Vueltas",vueltas);
 		PlayerPrefs.SetInt("Calidad",calidadgraficavalor);
@@ -343,7 +342,7 @@ public class Opciones : MonoBehaviour {
 	}
 
 	public void Graficosdrow() {
-
+		calidadgraficavalor=calidadgrafica.value;
 	}
 
 }
