@@ -86,6 +86,8 @@ public static class Escenas {
 		GameObject canvas=Objeto("Canvas");
 		MenuPrincipal menu=Rellenar(canvas.AddComponent<MenuPrincipal>());
 		menu.textbloqueado.AddComponent<Text>();
+		menu.textbloqueado.SetActive(false);
+		menu.regalo.SetActive(false);
 		Rellenar(Objeto("Opciones",menu.m_opciones).AddComponent<Opciones>());
 		Rellenar(Objeto("Moverui",menu.m_opciones).AddComponent<Moverui>());
 		Rellenar(Objeto("Social",canvas).AddComponent<SocialVyC>());
@@ -150,13 +152,16 @@ public static class Escenas {
 		for(int i=0;i<hud.Length;i++) hud[i]=Objeto(i<3?new[]{"velocidad","marcha","kers"}[i]:i<5?"camara"+(i-2):"Coche"+(i-5),canvas);
 		for(int i=0;i<3;i++) hud[i].AddComponent<Text>();
 		foreach(string n in new[]{"Rojo","Azul","Negro","Rojo2","Gris","RojoHalo"}) Resources.Register(n,CochePrefab(n,prefabs,hud));
-		foreach(string n in new[]{"IArojoNovo","IAazul","IAnegro","IAgris","IArojo2","IArojoHalo"})
+		string[] ias={"IArojoNovo","IAazul","IAnegro","IAgris","IArojo2","IArojoHalo"};
+		for(int i=0;i<ias.Length;i++)
 		{
-			GameObject ia=Objeto(n,prefabs);
+			GameObject ia=Objeto(ias[i],prefabs);
 			ia.AddComponent<WaypointProgressTracker>();
-			ia.AddComponent<ControlCocheIA2>().ruta=puntos;
+			ControlCocheIA2 control=ia.AddComponent<ControlCocheIA2>();
+			control.ruta=puntos;
+			control.velocidad=20+2*i;
 			Objeto("collider",ia).AddComponent<Collider>().tag="collideropp";
-			Resources.Register(n,ia);
+			Resources.Register(ias[i],ia);
 		}
 		prefabs.SetActive(false);
 		Activar(canvas,camara,flare,ruta,parrilla,meta);
