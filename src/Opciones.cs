@@ -61,15 +61,15 @@ public class Opciones : MonoBehaviour {
 		slider2.value=sensibifloat2;
 
 		// A ControlMod of 0 ticks casilla1, as Botones stores it.
-		if(modocontroles==0)
-		{
-			casilla1.isOn=true;
-			casilla2.isOn=false;
-		}
-		else
+		if(modocontroles!=0)
 		{
 			casilla1.isOn=false;
 			casilla2.isOn=true;
+		}
+		else
+		{
+			casilla1.isOn=true;
+			casilla2.isOn=false;
 		}
 
 
