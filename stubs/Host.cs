@@ -36,7 +36,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears the saved settings, the clock and the scene.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.all.ToArray()) go.DestroyTree();
+            GameObject.DestroyAll();
             PlayerPrefs.DeleteAll();
             Time.now = 0;
             Time.frameCount = 0;

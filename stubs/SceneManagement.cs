@@ -27,7 +27,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             string next = pending;
             pending = null;
-            foreach (GameObject go in GameObject.all.ToArray()) go.DestroyTree();
+            GameObject.DestroyAll();
             active = next;
             sceneLoaded?.Invoke(GetActiveScene());
         }
