@@ -55,10 +55,12 @@ public class Opciones : MonoBehaviour {
 		sensibifloat1=PlayerPrefs.GetFloat("Sensibilidad1");
 		sensibifloat2=PlayerPrefs.GetFloat("Sensibilidad2");
 		cochesmax=PlayerPrefs.GetInt("CoChsMAx");
+		calidadgraficavalor=PlayerPrefs.GetInt("Calidad");
 
 
 		slider1.value=sensibifloat1;
 		slider2.value=sensibifloat2;
+		calidadgrafica.value=calidadgraficavalor;
 
 		// A ControlMod of 0 ticks casilla1, as Botones stores it.
 		if(modocontroles!=0)

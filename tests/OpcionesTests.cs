@@ -49,6 +49,9 @@ public class OpcionesTests : Anfitrion {
 		Assert.False(o.autofrenocasilla.isOn);
 		Assert.True(o.espejocasilla.isOn);
 		Assert.Equal(0.5f, o.slider1.value);
+		Assert.Equal(new[]{2,2}, new[]{o.calidadgrafica.value,o.calidadgraficavalor});
+		o.GuardarAlgunasCosas();
+		Assert.Equal(2, PlayerPrefs.GetInt("Calidad"));
 	}
 
 	[Fact]
