@@ -120,13 +120,16 @@ public class MenuPrincipal : MonoBehaviour {
 			PlayerPrefs.SetInt ("Desbloqueos",desbloqueos);
 		}
 
-		// Read before Elegircoche, which saves the car shown as the championship car.
-		carCamSel = PlayerPrefs.GetInt ("CarCamSel");
+		// A saved championship shows its car, so Elegircoche saves that same car back.
+		if (faseguardada != 0) {
+			seleccionCoche = PlayerPrefs.GetInt ("CarCamSel");
+		}
 		Elegircoche ();
 		plataforma.SetActive (true);
 		panelcircuit.SetActive (false);
 		panelshop.SetActive (false);
 		sh = 0;
+		carCamSel = PlayerPrefs.GetInt ("CarCamSel");
 		timerAtras2 = 1;
 		AudioListener.volume = 1f;
 

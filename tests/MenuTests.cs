@@ -165,14 +165,18 @@ public class MenuTests : Anfitrion {
 	}
 
 	[Fact]
-	public void ContinuarElCampeonatoCargaLaFase()
+	public void ContinuarElCampeonatoCargaLaFaseConSuCoche()
 	{
 		PlayerPrefs.SetInt("Faseguardada",2);
+		PlayerPrefs.SetInt("CarCamSel",1);
+		AbrirMenu();
 		MenuPrincipal m=AbrirMenu();
+		Assert.Equal(1, PlayerPrefs.GetInt("CarCamSel"));
 		m.ContinCampeo();
 		Host.Step(0.25f);
 		Host.Step(0.25f);
 		Assert.Equal("Hockenjein", Escena());
+		Assert.Equal("Azul(Clone)", ControlCarrera.jugador.name);
 	}
 
 	[Fact]
