@@ -68,15 +68,16 @@ public static class Escenas {
 	}
 
 	/// <summary>Gives each empty public GameObject, widget or sound of the script an object of its own
-	/// under the script's object.</summary>
-	static T Rellenar<T>(T script) where T : MonoBehaviour
+	/// under the script's object, or under the panel given.</summary>
+	static T Rellenar<T>(T script, GameObject panel=null) where T : MonoBehaviour
 	{
+		panel=panel??script.gameObject;
 		foreach(FieldInfo f in typeof(T).GetFields(BindingFlags.Instance|BindingFlags.Public|BindingFlags.DeclaredOnly))
 		{
 			if(f.GetValue(script)!=null) continue;
-			if(f.FieldType==typeof(GameObject)) f.SetValue(script,Objeto(f.Name,script.gameObject));
+			if(f.FieldType==typeof(GameObject)) f.SetValue(script,Objeto(f.Name,panel));
 			else if(typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType!=typeof(Transform))
-				f.SetValue(script,typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(Objeto(f.Name,script.gameObject),null));
+				f.SetValue(script,typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(Objeto(f.Name,panel),null));
 		}
 		return script;
 	}
@@ -88,7 +89,9 @@ public static class Escenas {
 		menu.textbloqueado.AddComponent<Text>();
 		menu.textbloqueado.SetActive(false);
 		menu.regalo.SetActive(false);
-		Rellenar(Objeto("Opciones",menu.m_opciones).AddComponent<Opciones>());
+		// Active when the menu loads, so that its first-run defaults are there before the first race;
+		// its widgets are in the options panel.
+		Rellenar(Objeto("Opciones",canvas).AddComponent<Opciones>(),menu.m_opciones);
 		Rellenar(Objeto("Moverui",menu.m_opciones).AddComponent<Moverui>());
 		Rellenar(Objeto("Social",canvas).AddComponent<SocialVyC>());
 		Rellenar(Objeto("Anuncios",canvas).AddComponent<AnunChart>());

@@ -115,6 +115,10 @@ public class MenuTests : Anfitrion {
 		Assert.Equal(0, Loadingsc.fase);
 		Assert.Equal(0, ControlCarrera.cocheseleccionado);
 		Assert.Equal("Loading", Escena());
+		Host.Step(0.25f);
+		Host.Step(0.25f);
+		Assert.Equal("Pos: 4/4", GameObject.Find("posicion").GetComponent<Text>().text);
+		Assert.Equal("Lap: 0/4", GameObject.Find("vueltas").GetComponent<Text>().text);
 	}
 
 	[Fact]
