@@ -807,6 +807,12 @@ public class ControlCarrera : MonoBehaviour
                 }
                 puntCampeonato[cocheactual[i].posicion].text = cocheactual[i].puntosCamp.ToString();
             }
+            // A top-four finish also moves the championship on to the next stage, never past the
+            // last circuit's (10).
+            if (posi < 4 && PlayerPrefs.GetInt("Faseguardada") < 10)
+            {
+                PlayerPrefs.SetInt("Faseguardada", PlayerPrefs.GetInt("Faseguardada") + 1);
+            }
         }
     }
     public void OrdenarPunt()

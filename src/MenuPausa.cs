@@ -1,8 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
-/// In-race menu on "CanvasInGame": split time, the panels hidden at the finish and the race's prize.
+/// In-race menu on "CanvasInGame": split time, the panels hidden at the finish, the race's prize
+/// and the exit to the main menu.
 /// </summary>
 public class MenuPausa : MonoBehaviour {
 
@@ -41,6 +43,12 @@ public class MenuPausa : MonoBehaviour {
 			premioduplicado=true;
 			PagarPremio();
 		}
+	}
+
+	// The exit button: back to the main menu.
+	public void SalirAlMenu()
+	{
+		SceneManager.LoadScene("M1");
 	}
 
 	void PagarPremio()

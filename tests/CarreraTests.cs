@@ -43,6 +43,7 @@ public class CarreraTests : Anfitrion {
 	[Fact]
 	public void ContrarrelojLucesVueltasMejorDiferenciaYResultados()
 	{
+		PlayerPrefs.SetInt("Faseguardada",3);
 		ControlCarrera c=AbrirCarrera(2);
 		GameObject jugador=ControlCarrera.jugador;
 		Assert.Equal(c.posparrilla[0].position.z, jugador.transform.position.z);
@@ -86,6 +87,7 @@ public class CarreraTests : Anfitrion {
 		Assert.Equal("01:01:25", c.posicionestabla[0].text);
 		Pasar(1);
 		Assert.True(c.botonsiguPOs.activeSelf);
+		Assert.Equal(3, PlayerPrefs.GetInt("Faseguardada"));
 	}
 
 	[Fact]
@@ -170,17 +172,39 @@ public class CarreraTests : Anfitrion {
 		Assert.Equal("2- player", c.puntCamptablaNombre[1].text);
 		Assert.Equal("26", c.puntCampeonato[1].text);
 		Assert.Equal(2, PlayerPrefs.GetInt("Posicioncam"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Faseguardada"));
+
+		Buscar<MenuPausa>().SalirAlMenu();
+		Pasar(0.5f);
+		Assert.Equal("M1", Escena());
+		MenuPrincipal m=Buscar<MenuPrincipal>();
+		m.Campeonato();
+		Assert.True(m.botonContinue.activeSelf);
+		m.ContinCampeo();
+		Pasar(0.5f);
+		Assert.Equal("Monza", Escena());
+		Assert.Equal("Rojo(Clone)", ControlCarrera.jugador.name);
+	}
+
+	[Fact]
+	public void LaFaseGuardadaNoPasaDeLaUltima()
+	{
+		PlayerPrefs.SetInt("Faseguardada",10);
+		Campeonato(true);
+		Assert.Equal(10, PlayerPrefs.GetInt("Faseguardada"));
 	}
 
 	[Fact]
 	public void CampeonatoFueraDeLosCuatroPrimerosSoloMuestraLosPuntos()
 	{
+		PlayerPrefs.SetInt("Faseguardada",2);
 		ControlCarrera c=Campeonato(false);
 		Assert.Equal("-player", c.puntCamptablaNombre[5].text);
 		Assert.Equal("+ 6", c.puntCarrera[5].text);
 		Assert.Equal("+ 26", c.puntCarrera[0].text);
 		Assert.Equal(0, PlayerPrefs.GetInt("player"));
 		Assert.Equal(0, PlayerPrefs.GetInt("N.Kansell"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Faseguardada"));
 	}
 
 	[Fact]
