@@ -50,6 +50,7 @@ public class Moverui : MonoBehaviour {
 	/// </summary>
 	public void EntrarAmover()
 	{
+		giroscopio=PlayerPrefs.GetInt("ControlMod")==1;
 		siguiente=0;
 		PasarSiguienteBot();
 	}
@@ -68,8 +69,8 @@ public class Moverui : MonoBehaviour {
 		lado=0;
 		tamaño=0;
 
-		// The static giroscopio flag must be set before calling this; it decides which set of
-		// buttons is cycled.
+		// The static giroscopio flag, set by EntrarAmover from the control mode chosen in Options,
+		// decides which set of buttons is cycled.
 		if(giroscopio==true)
 		{
 			if(siguiente==0)

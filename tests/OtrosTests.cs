@@ -45,7 +45,9 @@ public class OtrosTests : Anfitrion {
 		string visto=m.boton.text;
 		for(int i=0;i<4;i++) { m.PasarSiguienteBot(); visto+=" "+m.boton.text; }
 		Assert.Equal("BRAKE RIGHT LEFT GAS BRAKE", visto);
-		Moverui.giroscopio=true;
+		Opciones o=Buscar<Opciones>();
+		o.casilla2.isOn=true;
+		o.giroscopio();
 		m.EntrarAmover();
 		m.PasarSiguienteBot();
 		m.MoverenX();
