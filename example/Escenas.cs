@@ -15,6 +15,10 @@ public static class Escenas {
 	public const int Filas=16;//filas de la tabla de resultados y puestos de la parrilla
 	public const int Premio=1000;
 
+	/// <summary>Where the scene file has the six buttons that the controls editor moves, the same in
+	/// the menu's editor and in the race: gas, brake, right, left, and the tilt pair's gas and brake.</summary>
+	static readonly Vector3[] SitiosMandos={new Vector3(1180,120,0),new Vector3(1020,120,0),new Vector3(260,120,0),new Vector3(100,120,0),new Vector3(1180,120,0),new Vector3(100,120,0)};
+
 	static readonly List<GameObject> creados=new List<GameObject>();
 
 	public static void Montar(Scene escena)
@@ -92,7 +96,7 @@ public static class Escenas {
 		// Active when the menu loads, so that its first-run defaults are there before the first race;
 		// its widgets are in the options panel.
 		Rellenar(Objeto("Opciones",canvas).AddComponent<Opciones>(),menu.m_opciones);
-		Rellenar(Objeto("Moverui",menu.m_opciones).AddComponent<Moverui>());
+		Colocar(Rellenar(Objeto("Moverui",menu.m_opciones).AddComponent<Moverui>()));
 		Rellenar(Objeto("Social",canvas).AddComponent<SocialVyC>());
 		Rellenar(Objeto("Anuncios",canvas).AddComponent<AnunChart>());
 		Activar(canvas);
@@ -114,6 +118,14 @@ public static class Escenas {
 		foreach(string n in new[]{"GasButton","Kers","BrakeButton","LeftTurnButton","RightTurnButton"}) Objeto(n,controles).AddComponent<CheckInput>();
 		GameObject controles2=Objeto("Controles2",pausa.controles);
 		foreach(string n in new[]{"GasButton(1)","Kers2","BrakeButton(1)"}) Objeto(n,controles2).AddComponent<CheckInput>();
+		Moverui mandos=canvas.AddComponent<Moverui>();
+		mandos.gas=controles.transform.Find("GasButton").gameObject;
+		mandos.brake=controles.transform.Find("BrakeButton").gameObject;
+		mandos.derecha=controles.transform.Find("RightTurnButton").gameObject;
+		mandos.izquierda=controles.transform.Find("LeftTurnButton").gameObject;
+		mandos.gasGiros=controles2.transform.Find("GasButton(1)").gameObject;
+		mandos.brakeG=controles2.transform.Find("BrakeButton(1)").gameObject;
+		Colocar(mandos);
 
 		GameObject camara=Objeto("Main Camera");
 		camara.tag="MainCamera";
@@ -168,6 +180,12 @@ public static class Escenas {
 		}
 		prefabs.SetActive(false);
 		Activar(canvas,camara,flare,ruta,parrilla,meta);
+	}
+
+	static void Colocar(Moverui mandos)
+	{
+		GameObject[] botones={mandos.gas,mandos.brake,mandos.derecha,mandos.izquierda,mandos.gasGiros,mandos.brakeG};
+		for(int i=0;i<botones.Length;i++) botones[i].transform.position=SitiosMandos[i];
 	}
 
 	/// <summary>A results panel: a child "tempos" with a row a car, each with nom, best and final.</summary>

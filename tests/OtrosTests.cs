@@ -7,17 +7,24 @@ public class OtrosTests : Anfitrion {
 	static Moverui AbrirEditor()
 	{
 		Abrir("M1");
-		Moverui m=Buscar<Moverui>();
-		m.brake.transform.position=new Vector3(50,20,0);
 		Buscar<MenuPrincipal>().Opciones();
 		Host.Step(0.25f);
-		return m;
+		return Buscar<Moverui>();
+	}
+
+	/// <summary>The race's BrakeButton, laid out with the editor's saved layout.</summary>
+	static Transform FrenoEnCarrera()
+	{
+		MenuPrincipal.mododexojo=2;
+		Abrir("Barcelona4");
+		return GameObject.Find("BrakeButton").transform;
 	}
 
 	[Fact]
-	public void EditorDeMandosMueveEscalaGuardaCargaYResetea()
+	public void EditorDeMandosMueveEscalaYGuardaParaLaCarreraYResetea()
 	{
 		Moverui m=AbrirEditor();
+		Vector3 inicio=m.brake.transform.position;
 		m.EntrarAmover();
 		Assert.Equal("BRAKE", m.boton.text);
 		for(int i=0;i<3;i++) m.MoverenX();
@@ -29,12 +36,15 @@ public class OtrosTests : Anfitrion {
 		m.MasTamaño();
 		m.MenosTamaño();
 		m.Gravar();
+		Transform freno=FrenoEnCarrera();
+		Assert.Equal(new[]{inicio.x+20,inicio.y+10}, new[]{freno.position.x,freno.position.y});
+		Assert.Equal(1.1f, freno.localScale.x, 3);
 		m=AbrirEditor();
-		Assert.Equal(new[]{70f,30f}, new[]{m.brake.transform.position.x,m.brake.transform.position.y});
-		Assert.Equal(1.1f, m.brake.transform.localScale.x, 3);
+		Assert.Equal(inicio.x+20, m.brake.transform.position.x);
 		m.ResetearPosicions();
-		Assert.Equal(new[]{50f,20f,1f}, new[]{m.brake.transform.position.x,m.brake.transform.position.y,m.brake.transform.localScale.x});
-		Assert.Equal(50f, PlayerPrefs.GetFloat("BrakeX"));
+		Assert.Equal(new[]{inicio.x,inicio.y,1f}, new[]{m.brake.transform.position.x,m.brake.transform.position.y,m.brake.transform.localScale.x});
+		freno=FrenoEnCarrera();
+		Assert.Equal(new[]{inicio.x,inicio.y,1f}, new[]{freno.position.x,freno.position.y,freno.localScale.x});
 	}
 
 	[Fact]
@@ -48,11 +58,12 @@ public class OtrosTests : Anfitrion {
 		Opciones o=Buscar<Opciones>();
 		o.casilla2.isOn=true;
 		o.giroscopio();
+		float x=m.gasGiros.transform.position.x;
 		m.EntrarAmover();
 		m.PasarSiguienteBot();
 		m.MoverenX();
 		Assert.Equal("GAS", m.boton.text);
-		Assert.Equal(10f, m.gasGiros.transform.position.x);
+		Assert.Equal(x+10, m.gasGiros.transform.position.x);
 		m.PasarSiguienteBot();
 		Assert.Equal("BRAKE", m.boton.text);
 	}
