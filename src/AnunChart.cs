@@ -412,18 +412,15 @@ public class AnunChart : MonoBehaviour
     }
 
     /// <summary>
-    /// VideoOk runs on display, click, close and complete. One rewarded video can therefore call
-    /// DuplicPremio up to four times.
+    /// Only a completed video runs VideoOk; displaying, clicking or closing it pays nothing.
     /// </summary>
     void didCloseRewardedVideo(CBLocation location)
     {
-        VideoOk();
         infoText.text += "didCloseRewardedVideo: " + location;
     }
 
     void didClickRewardedVideo(CBLocation location)
     {
-        VideoOk();
         infoText.text += "didClickRewardedVideo: " + location;
     }
 
@@ -449,7 +446,6 @@ public class AnunChart : MonoBehaviour
 
     void didDisplayRewardedVideo(CBLocation location)
     {
-        VideoOk();
         infoText.text += "didDisplayRewardedVideo: " + location;
     }
 

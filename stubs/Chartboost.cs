@@ -87,7 +87,8 @@ namespace ChartboostSDK
             if (!rewardedVideos.Remove(location)) { didFailToLoadRewardedVideo?.Invoke(location, CBImpressionError.NoAdFound); return; }
             if (!Allowed(shouldDisplayRewardedVideo, location)) return;
             didDisplayRewardedVideo?.Invoke(location);
-            didCompleteRewardedVideo?.Invoke(location, 0);
+            if (skipNextVideo) skipNextVideo = false;
+            else didCompleteRewardedVideo?.Invoke(location, 0);
             didCloseRewardedVideo?.Invoke(location);
         }
 
@@ -99,9 +100,13 @@ namespace ChartboostSDK
             return true;
         }
 
+        /// <summary>Host only: the viewer closes the next rewarded video before its end.</summary>
+        public static bool skipNextVideo;
+
         /// <summary>Host only: drops every held ad.</summary>
         public static void Reset()
         {
+            skipNextVideo = false;
             interstitials.Clear();
             rewardedVideos.Clear();
         }

@@ -219,6 +219,10 @@ public class CarreraTests : Anfitrion {
 		Assert.False(pausa.controles.activeSelf || pausa.botonpausa.activeSelf);
 		Assert.Equal(Escenas.Premio, PlayerPrefs.GetInt("Dinero"));
 		AnunChart anuncios=Buscar<AnunChart>();
+		ChartboostSDK.Chartboost.skipNextVideo=true;
+		anuncios.ReproducirVideo();
+		Assert.False(MenuPausa.anuncioretransmitido);
+		Assert.Equal(Escenas.Premio, PlayerPrefs.GetInt("Dinero"));
 		anuncios.ReproducirVideo();
 		Assert.True(MenuPausa.anuncioretransmitido);
 		anuncios.ReproducirVideo();
