@@ -475,10 +475,8 @@ public class ControlCarrera : MonoBehaviour
                     cochencontrol = i;
                     if (cocheselPPChico == cocheactual[i].cocheobjecto)//comprueba el que el coche chico es igual al coche de la estructura
                     {//nos saltamosla primera vuelta para que no coja 0 segungos t_anterior es variable
-                        // mejorTiempo starts at 999999999, so the 6000 check only skips laps once
-                        // the best lap is below 60 seconds (6000 hundredths); the first crossing
-                        // is skipped by vueltasrecorridas != 0.
-                        if (cocheactual[i].mejorTiempo >= 6000 && cocheactual[i].vueltasrecorridas != 0)
+                        // The first crossing is skipped by vueltasrecorridas != 0.
+                        if (cocheactual[i].vueltasrecorridas != 0)
                         {
                             // centesimas3 is never reset during the race, so subtracting the time
                             // of the previous crossing gives the lap time in hundredths.

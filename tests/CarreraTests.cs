@@ -122,17 +122,17 @@ public class CarreraTests : Anfitrion {
 	public void LaTablaOrdenaAlJugadorYALaMaquinaPorLlegada()
 	{
 		PlayerPrefs.SetInt("Oponentes",2);
-		PlayerPrefs.SetInt("Vueltas",1);
+		PlayerPrefs.SetInt("Vueltas",2);
 		ControlCarrera c=AbrirCarrera(1);
 		GameObject ia=GameObject.Find("IAazul(Clone)");
 		Pasar(4);
 		Cruzar(ia);
 		Cruzar(ControlCarrera.jugador);
-		Vueltas(ia,61);
+		Vueltas(ia,30,61);
 		Assert.Equal("1: M.Snaider", c.posicionestablaNombre[0].text);
-		Assert.Equal("01:01:00", c.posicionesmejorV[0].text);
+		Assert.Equal("00:30:00", c.posicionesmejorV[0].text);
 		Assert.False(c.botonsiguPOs.activeSelf);
-		Vueltas(ControlCarrera.jugador,1);
+		Vueltas(ControlCarrera.jugador,1,4);
 		Assert.Equal("2: Player", c.posicionestablaNombre[1].text);
 		Pasar(1);
 		Assert.True(c.botonsiguPOs.activeSelf);
