@@ -585,8 +585,8 @@ public class CarControlIA : MonoBehaviour
             if (marchatras == false)
             {
                 // Above 5 km/h the brake stops the car. At or below 5 it switches to reverse, and
-                // the next frames with brake held apply -500 motor torque. Only pressing gas or
-                // boost leaves reverse.
+                // the next frames with brake held release the brake and apply -500 motor torque.
+                // Only pressing gas or boost leaves reverse.
                 if (velocidad > 5)
                 {
                     ruedascollider[0].brakeTorque = frenotorque;
@@ -602,6 +602,10 @@ public class CarControlIA : MonoBehaviour
             }
             else if (marchatras == true)
             {
+                ruedascollider[0].brakeTorque = 0;
+                ruedascollider[1].brakeTorque = 0;
+                ruedascollider[2].brakeTorque = 0;
+                ruedascollider[3].brakeTorque = 0;
                 ruedascollider[0].motorTorque = -500;
                 ruedascollider[1].motorTorque = -500;
                 ruedascollider[2].motorTorque = -500;

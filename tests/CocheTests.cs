@@ -64,7 +64,7 @@ public class CocheTests : Anfitrion {
 		cuerpo.velocity=new Vector3(0,0,1);
 		Host.Step(0.25f);
 		Host.Step(0.25f);
-		Assert.Equal(-500, coche.ruedascollider[3].motorTorque);
+		Ruedas(-500,0);
 		Pulsar("BrakeButton",false);
 		Pulsar("GasButton",true);
 		Host.Step(0.25f);
