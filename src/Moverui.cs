@@ -231,6 +231,13 @@ public class Moverui : MonoBehaviour {
 		derecha.transform.localScale=new Vector3(1,1,1);
 		izquierda.transform.position=new Vector3(PlayerPrefs.GetFloat("IzqXo"),PlayerPrefs.GetFloat("IzqYo"),0);
 		izquierda.transform.localScale=new Vector3(1,1,1);
+		// A button still selected is nudged and scaled from its restored place and size.
+		if(botonamover!=null)
+		{
+			posinicialX=botonamover.transform.position.x;
+			posinicialY=botonamover.transform.position.y;
+			tamañoinicial=botonamover.transform.localScale.x;
+		}
 
 		Gravar();
 	}
@@ -308,24 +315,24 @@ public class Moverui : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Scale Z is set to 0 here, unlike MoverTamaño and the reset, which use 1.
+	/// Scale Z is set to 1 here, as in MoverTamaño and the reset.
 	/// </summary>
 	void Cargar()
 	{
 		gas.transform.position=new Vector3(PlayerPrefs.GetFloat("GasX"),PlayerPrefs.GetFloat("GasY"),0);
-		gas.transform.localScale=new Vector3(PlayerPrefs.GetFloat("GasT"),PlayerPrefs.GetFloat("GasT"),0);
+		gas.transform.localScale=new Vector3(PlayerPrefs.GetFloat("GasT"),PlayerPrefs.GetFloat("GasT"),1);
 		gasGiros.transform.position=new Vector3(PlayerPrefs.GetFloat("GasgX"),PlayerPrefs.GetFloat("GasgY"),0);
-		gasGiros.transform.localScale=new Vector3(PlayerPrefs.GetFloat("GasgT"),PlayerPrefs.GetFloat("GasgT"),0);
+		gasGiros.transform.localScale=new Vector3(PlayerPrefs.GetFloat("GasgT"),PlayerPrefs.GetFloat("GasgT"),1);
 
 		brake.transform.position=new Vector3(PlayerPrefs.GetFloat("BrakeX"),PlayerPrefs.GetFloat("BrakeY"),0);
-		brake.transform.localScale=new Vector3(PlayerPrefs.GetFloat("BrakeT"),PlayerPrefs.GetFloat("BrakeT"),0);
+		brake.transform.localScale=new Vector3(PlayerPrefs.GetFloat("BrakeT"),PlayerPrefs.GetFloat("BrakeT"),1);
 		brakeG.transform.position=new Vector3(PlayerPrefs.GetFloat("BrakegX"),PlayerPrefs.GetFloat("BrakegY"),0);
-		brakeG.transform.localScale=new Vector3(PlayerPrefs.GetFloat("BrakegT"),PlayerPrefs.GetFloat("BrakegT"),0);
+		brakeG.transform.localScale=new Vector3(PlayerPrefs.GetFloat("BrakegT"),PlayerPrefs.GetFloat("BrakegT"),1);
 
 		derecha.transform.position=new Vector3(PlayerPrefs.GetFloat("DereX"),PlayerPrefs.GetFloat("DereY"),0);
-		derecha.transform.localScale=new Vector3(PlayerPrefs.GetFloat("DereT"),PlayerPrefs.GetFloat("DereT"),0);
+		derecha.transform.localScale=new Vector3(PlayerPrefs.GetFloat("DereT"),PlayerPrefs.GetFloat("DereT"),1);
 		izquierda.transform.position=new Vector3(PlayerPrefs.GetFloat("IzqX"),PlayerPrefs.GetFloat("IzqY"),0);
-		izquierda.transform.localScale=new Vector3(PlayerPrefs.GetFloat("IzqT"),PlayerPrefs.GetFloat("IzqT"),0);
+		izquierda.transform.localScale=new Vector3(PlayerPrefs.GetFloat("IzqT"),PlayerPrefs.GetFloat("IzqT"),1);
 	}
 
 }
