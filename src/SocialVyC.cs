@@ -56,7 +56,7 @@ public class SocialVyC : MonoBehaviour {
 		// on the 5th of the next month.
 		dia=DateTime.Now.Day;
 		//Si ha cambiado el día desde la última vez que se cerró el popup
-		if(dia!=diacomp)
+		if(dia!=diacomp && faseguardada!=0)
 		{
 			panelsocial.SetActive(true);
 		}

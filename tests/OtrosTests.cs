@@ -72,6 +72,7 @@ public class OtrosTests : Anfitrion {
 	public void ElAvisoDeValorarSaleUnaVezAlDia()
 	{
 		PlayerPrefs.SetInt("Dia2",DateTime.Now.Day%28+1);
+		PlayerPrefs.SetInt("Faseguardada",1);
 		Abrir("M1");
 		SocialVyC s=Buscar<SocialVyC>();
 		Assert.True(s.panelsocial.activeSelf && s.botoncompartir.activeSelf && !s.botonvalorar.activeSelf);
