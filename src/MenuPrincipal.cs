@@ -562,6 +562,7 @@ public class MenuPrincipal : MonoBehaviour {
 	/// </summary>
 	public void Irafase(){
 		panelshop.SetActive (false);
+		sh = 0;
 
 		if (desbloqueado) {
 			textbloqueado.SetActive (false);
