@@ -257,16 +257,16 @@ public class CarControlIA : MonoBehaviour
         controles = GameObject.Find("Controles");
         controles2 = GameObject.Find("Controles2");
 
-        gasButtonScriptObject = gasButton.GetComponent<CheckInput>();
-		kersButtonScriptObject =kersButton.GetComponent<CheckInput>();
-        brakeButtonScriptObject = brakeButton.GetComponent<CheckInput>();
-        leftTurnButtonScriptObject = leftTurnButton.GetComponent<CheckInput>();
-        rightTurnButtonScriptObject = rightTurnButton.GetComponent<CheckInput>();
+        gasButtonScriptObject = gasButton?.GetComponent<CheckInput>();
+		kersButtonScriptObject =kersButton?.GetComponent<CheckInput>();
+        brakeButtonScriptObject = brakeButton?.GetComponent<CheckInput>();
+        leftTurnButtonScriptObject = leftTurnButton?.GetComponent<CheckInput>();
+        rightTurnButtonScriptObject = rightTurnButton?.GetComponent<CheckInput>();
 
 
-        gasButtonScriptObject2 = gasButton2.GetComponent<CheckInput>();
-		kersButtonScriptObject2 = kersButton2.GetComponent<CheckInput>();
-        brakeButtonScriptObject2 = brakeButton2.GetComponent<CheckInput>();
+        gasButtonScriptObject2 = gasButton2?.GetComponent<CheckInput>();
+		kersButtonScriptObject2 = kersButton2?.GetComponent<CheckInput>();
+        brakeButtonScriptObject2 = brakeButton2?.GetComponent<CheckInput>();
 
 
         // The first call shows the button controls and turns tilt off, so the game starts on
