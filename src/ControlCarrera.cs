@@ -664,15 +664,15 @@ public class ControlCarrera : MonoBehaviour
     }
     void CalcularTiempoDiff(int tempoInI)
     {
-        bool R080 = false;
-        // The magnitude is formatted as a positive time and the sign is carried only by R080.
-        if (tempoInI < 0) { tempoInI = tempoInI * -1; R080 = true; }
+        bool negativo = false;
+        // The magnitude is formatted as a positive time and the sign is carried only by negativo.
+        if (tempoInI < 0) { tempoInI = tempoInI * -1; negativo = true; }
         minu = tempoInI / 6000;
         segun = tempoInI / 100;
         cente = tempoInI % 100;
         if (segun <= 60) { segun2 = segun; }
         if (segun >= 60) { segun2 = (segun % 60); }
-      if (R080) { difernvuelta.color = Color.green; difernvuelta.text = string.Format("-{0:00}:{1:00}:{2:00}", minu, segun2, cente); }
+      if (negativo) { difernvuelta.color = Color.green; difernvuelta.text = string.Format("-{0:00}:{1:00}:{2:00}", minu, segun2, cente); }
         else { difernvuelta.color = Color.red; difernvuelta.text = string.Format("+{0:00}:{1:00}:{2:00}", minu, segun2, cente); }
     }
     void CalcularTiempoVuelActual()
